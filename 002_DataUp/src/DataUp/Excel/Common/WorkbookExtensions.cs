@@ -48,7 +48,7 @@ namespace DataUp.Excel.Common
                         // With the absolute flags left missing, Excel returns an absolute A1
                         // address such as $B$4, so the comparison below only matches callers that
                         // pass that same form; "B4" would not match.
-                        var s = range != null ? range.get_Address(missing, missing, XlReferenceStyle.xlA1, missing, missing) : null;
+                        var s = range != null ? range[missing, missing, XlReferenceStyle.xlA1, missing, missing] : null;
                         if (cmt != null && range != null && s == commentAddress)
                         {
                             // The sheet is brought to the front before the comment is made visible
@@ -372,7 +372,7 @@ namespace DataUp.Excel.Common
                     {
                         var cmt = sheet.Comments[i];
                         var range = sheet.Comments[i].Parent as Range;
-                        var s = range != null ? range.get_Address(missing, missing, XlReferenceStyle.xlA1, missing, missing) : null;
+                        var s = range != null ? range[missing, missing, XlReferenceStyle.xlA1, missing, missing] : null;
                         if (cmt != null && range != null && s == commentAddress)
                         {
                             // Deleting changes the collection's count and indexes, so the loop

@@ -6,7 +6,6 @@ namespace Microsoft.Office.Core
     /// <summary>
     /// Specifies a tri-state Boolean value.
     /// </summary>
-    [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core.MsoTriState")]
     public enum MsoTriState
     {
         /// <summary>
@@ -38,7 +37,6 @@ namespace Microsoft.Office.Core
     /// <summary>
     /// MsoShapeType Indicates the shape type.
     /// </summary>
-    [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core.MsoShapeType")]
     public enum MsoShapeType
     {
         /// <summary>

@@ -8,7 +8,7 @@ namespace Microsoft.Office.Core
     /// <summary>
     /// Collection of the built-in and custom defined document properties of a document.
     /// </summary>
-    [ComImport, Guid("2DF8D04D-5BFA-101B-BDE5-00AA0044DE52"), TypeIdentifier]
+    [ComImport, Guid("2DF8D04D-5BFA-101B-BDE5-00AA0044DE52")]
     public interface DocumentProperties : IEnumerable
     {
         /// <summary>
@@ -31,7 +31,6 @@ namespace Microsoft.Office.Core
     /// Describes the properties of built-in and custom defined document properties for a single document's properties.
     /// </summary>
     [ComImport]
-    [TypeIdentifier]
     [Guid("2DF8D04E-5BFA-101B-BDE5-00AA0044DE52")]
     [DefaultMember("Value")]
     public interface DocumentProperty
