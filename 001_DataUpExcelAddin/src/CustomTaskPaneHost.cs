@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+using System.Windows.Forms.Integration;
+
+namespace DataUp.Excel.Addin
+{
+    /// <summary>
+    /// The Windows Forms control that a custom task pane takes; it hosts the WPF task pane.
+    /// </summary>
+    public class CustomTaskPaneHost : UserControl
+    {
+        public CustomTaskPaneHost()
+        {
+            Controls.Add(new ElementHost { Dock = DockStyle.Fill, Child = new WorkspaeControl() });
+        }
+
+        public WorkspaeControl TaskPane
+        {
+            get { return (WorkspaeControl)((ElementHost)Controls[0]).Child; }
+        }
+    }
+}

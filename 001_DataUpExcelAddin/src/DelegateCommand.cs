@@ -1,0 +1,63 @@
+using System;
+using System.Windows.Input;
+
+namespace DataUp.Excel.Addin
+{
+    /// <summary>
+    /// A command that runs an action; it can always execute.
+    /// </summary>
+    public class DelegateCommand : ICommand
+    {
+        private readonly Action execute;
+
+        public DelegateCommand(Action execute)
+        {
+            this.execute = execute;
+        }
+
+        public event EventHandler CanExecuteChanged
+        {
+            add { }
+            remove { }
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            return true;
+        }
+
+        public void Execute(object parameter)
+        {
+            execute();
+        }
+    }
+
+    /// <summary>
+    /// A command that runs an action on its parameter; it can always execute.
+    /// </summary>
+    public class DelegateCommand<T> : ICommand
+    {
+        private readonly Action<T> execute;
+
+        public DelegateCommand(Action<T> execute)
+        {
+            this.execute = execute;
+        }
+
+        public event EventHandler CanExecuteChanged
+        {
+            add { }
+            remove { }
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            return true;
+        }
+
+        public void Execute(object parameter)
+        {
+            execute((T)parameter);
+        }
+    }
+}
