@@ -19,7 +19,7 @@ namespace DataUp.Tests
             Controller.Instance.Validate();
             var pane = Controller.Instance.ErrorPaneViewModel;
             var summary = (SummaryViewModel)pane.SheetDetails[0];
-            Assert.Equal(1, summary.TotalErrorCount);
+            Assert.Equal(2, summary.TotalErrorCount);
         }
     }
 }

@@ -5,8 +5,8 @@ namespace DataUp.Excel.Common
     public static class EnumExtensions
     {
         /// <summary>
-        /// Parses the text of value, ignoring case. A null value, or a TEnum that is not an enum,
-        /// returns defaultValue without parsing.
+        /// Parses the text of value, ignoring case. A null value, a TEnum that is not an enum, or
+        /// text that does not parse returns defaultValue.
         /// </summary>
         public static TEnum ToEnum<TInput, TEnum>(this TInput value, TEnum defaultValue)
             where TEnum : struct
@@ -16,7 +16,10 @@ namespace DataUp.Excel.Common
 
             if (value != null && enumType.IsEnum)
             {
-                Enum.TryParse(value.ToString(), true, out result);
+                if (!Enum.TryParse(value.ToString(), true, out result))
+                {
+                    result = defaultValue;
+                }
             }
 
             return result;

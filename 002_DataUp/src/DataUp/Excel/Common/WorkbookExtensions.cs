@@ -189,6 +189,8 @@ namespace DataUp.Excel.Common
                     {
                         sheet.ActivateSheet(workbook);
                         range.Select();
+                        toReturn = true;
+                        break;
                     }
                 }
             }
