@@ -212,14 +212,12 @@ namespace DataUp.Tests
             Assert.False(workbook.XLRemoveSheet("Empty"));
         }
 
-        [Fact]
-        public void KindsAreRemovedFromValidSheetsOnly()
+        /// <summary>
+        /// Gives each sheet a comment, a chart, a picture, a table, a merged area and colours.
+        /// </summary>
+        static void AddRemovableItems(params ExcelWorksheet[] sheets)
         {
-            ExcelWorksheet data;
-            var workbook = NewWorkbook(out data);
-            var metadata = (ExcelWorksheet)workbook.XLCreateMetadataWorksheet();
-            metadata.Put("A1", "Title");
-            foreach (var sheet in new[] { data, metadata })
+            foreach (var sheet in sheets)
             {
                 sheet.AddComment("A1", "note");
                 sheet.AddChart("Chart 1");
@@ -227,7 +225,18 @@ namespace DataUp.Tests
                 sheet.AddTable("Table1", "C1:C2");
                 sheet.Range("A3:B3").MergeCells = true;
                 sheet.Range("A1").Interior.Color = 255;
+                sheet.Range("A1").Font.Color = 255;
             }
+        }
+
+        [Fact]
+        public void KindsAreRemovedFromValidSheetsOnly()
+        {
+            ExcelWorksheet data;
+            var workbook = NewWorkbook(out data);
+            var metadata = (ExcelWorksheet)workbook.XLCreateMetadataWorksheet();
+            metadata.Put("A1", "Title");
+            AddRemovableItems(data, metadata);
 
             workbook.XLRemoveComments();
             workbook.XLRemoveColourCells();
@@ -253,15 +262,7 @@ namespace DataUp.Tests
             var other = workbook.Sheet("Other").Put("A1", "x");
             var metadata = (ExcelWorksheet)workbook.XLCreateMetadataWorksheet();
             metadata.Put("A1", "Title");
-            foreach (var sheet in new[] { data, other, metadata })
-            {
-                sheet.AddComment("A1", "note");
-                sheet.AddChart("Chart 1");
-                sheet.AddShape("Picture 1", MsoShapeType.msoPicture);
-                sheet.AddTable("Table1", "C1:C2");
-                sheet.Range("A3:B3").MergeCells = true;
-                sheet.Range("A1").Font.Color = 255;
-            }
+            AddRemovableItems(data, other, metadata);
 
             foreach (var name in new[] { "data", "Metadata" })
             {

@@ -6,29 +6,11 @@ namespace DataUp.Excel.Addin
     /// <summary>
     /// A command that runs an action; it can always execute.
     /// </summary>
-    public class DelegateCommand : ICommand
+    public class DelegateCommand : DelegateCommand<object>
     {
-        private readonly Action execute;
-
         public DelegateCommand(Action execute)
+            : base(parameter => execute())
         {
-            this.execute = execute;
-        }
-
-        public event EventHandler CanExecuteChanged
-        {
-            add { }
-            remove { }
-        }
-
-        public bool CanExecute(object parameter)
-        {
-            return true;
-        }
-
-        public void Execute(object parameter)
-        {
-            execute();
         }
     }
 
