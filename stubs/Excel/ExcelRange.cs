@@ -39,17 +39,14 @@ namespace Stubs.Excel
             get { return Sheet.Cell(Row, Column); }
         }
 
-        /// <summary>
-        /// The cell at RowIndex and ColumnIndex, counted from this range's first cell.
-        /// </summary>
         public object get__Default(object RowIndex, object ColumnIndex)
         {
-            return new ExcelRange(Sheet, new[] { new Area(Row + Convert.ToInt32(RowIndex) - 1, Column + Convert.ToInt32(ColumnIndex) - 1, Row + Convert.ToInt32(RowIndex) - 1, Column + Convert.ToInt32(ColumnIndex) - 1) });
+            throw new NotSupportedException();
         }
 
         public void set__Default(object RowIndex, object ColumnIndex, object value)
         {
-            ((Range)get__Default(RowIndex, ColumnIndex)).Value2 = value;
+            throw new NotSupportedException();
         }
 
         /// <summary>

@@ -125,8 +125,6 @@ namespace Microsoft.Office.Tools.Ribbon
             Visible = true;
         }
 
-        public string Name { get; set; }
-
         public string Label { get; set; }
 
         public bool Enabled { get; set; }
