@@ -94,7 +94,7 @@ namespace DataUp.Excel.BizLogic
         {
             var saved = new List<ParameterDetail>();
             var sheet = workbook.XLGetMetadataWorksheet();
-            for (int row = 2; sheet != null && (!string.IsNullOrEmpty(Text(sheet, "D", row)) || !string.IsNullOrEmpty(Text(sheet, "F", row))); row++)
+            for (int row = 2; sheet != null && IsParameterRow(sheet, row); row++)
             {
                 saved.Add(new ParameterDetail
                 {
@@ -158,7 +158,7 @@ namespace DataUp.Excel.BizLogic
         public static void XLClearParameterMetadata(this _Workbook workbook)
         {
             var sheet = workbook.XLGetMetadataWorksheet();
-            for (int row = 2; sheet != null && (!string.IsNullOrEmpty(Text(sheet, "D", row)) || !string.IsNullOrEmpty(Text(sheet, "F", row))); row++)
+            for (int row = 2; sheet != null && IsParameterRow(sheet, row); row++)
             {
                 sheet.get_Range("D" + row + ":I" + row, missing).Value2 = null;
             }
@@ -172,6 +172,14 @@ namespace DataUp.Excel.BizLogic
             workbook.XLSaveParameterMetadata(workbook.XLGetHeaderParameters());
         }
         #endregion
+
+        /// <summary>
+        /// A saved parameter row has an entity name or a parameter name.
+        /// </summary>
+        private static bool IsParameterRow(_Worksheet sheet, int row)
+        {
+            return !string.IsNullOrEmpty(Text(sheet, "D", row)) || !string.IsNullOrEmpty(Text(sheet, "F", row));
+        }
 
         private static string Text(_Worksheet sheet, string column, int row)
         {
