@@ -78,6 +78,7 @@ namespace DataUp.Tests
             Assert.True(wizard.Steps[0].IsCurrent);
             Assert.True(wizard.Steps[0].ShowNext && !wizard.Steps[0].ShowBack && wizard.Steps[2].ShowPost);
             list.RepositoryDetailsViewModel = list.RepositoryList.Single();
+            list.LoadValues();
             list.RepositoryDetailsViewModel.IsAgreementAccepted = true;
             wizard.NextCommand.Execute(null);
             Assert.Equal(WizardSteps.Repository, wizard.CurrentStep);

@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Linq;
 using DataUp.Excel.BizLogic;
 
 namespace DataUp.Excel.Addin
@@ -69,9 +70,12 @@ namespace DataUp.Excel.Addin
             if (this.RepositoryDetailsViewModel != null)
             {
                 // Clear leaves RepositoryName as it is, so the following cache load restores the
-                // last entries for the same repository.
+                // last entries for the same repository; whether it needs credentials comes from
+                // the list, as the cache does not hold it.
+                var listed = this.RepositoryList.FirstOrDefault(r => string.Compare(r.RepositoryName, this.RepositoryDetailsViewModel.RepositoryName, true) == 0);
                 this.RepositoryDetailsViewModel.Clear();
                 this.RepositoryDetailsViewModel.LoadFromCache();
+                this.RepositoryDetailsViewModel.IsPasswordRequired = listed != null && listed.IsPasswordRequired;
             }
             else
             {
