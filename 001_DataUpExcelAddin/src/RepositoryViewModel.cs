@@ -108,9 +108,8 @@ namespace DataUp.Excel.Addin
         {
             PostFileCommand = new DelegateCommand<MetadataListViewModel>(delegate(MetadataListViewModel viewModel)
             {
-                // Only UserName and RepositoryName are checked; an empty password still closes the
-                // window even though the message lists it as required.
-                if (!string.IsNullOrEmpty(this.UserName) && !string.IsNullOrEmpty(this.RepositoryName))
+                // The window closes only when user name, password and repository name are all given.
+                if (!string.IsNullOrEmpty(this.UserName) && !string.IsNullOrEmpty(this.UserPassword) && !string.IsNullOrEmpty(this.RepositoryName))
                 {
                     this.OnRequestClose();
                 }
