@@ -25,6 +25,7 @@ namespace DataUp.Excel.Common
                 using (var hkCu = Registry.CurrentUser)
                     dataUpAddinRegistry = hkCu.OpenSubKey("Software\\Microsoft\\Office\\Excel\\Addins\\DataUp.Addin");
 
+                using (dataUpAddinRegistry)
                 if (dataUpAddinRegistry != null && dataUpAddinRegistry.GetValue("Manifest") != null)
                 {
                     var manifestPath = dataUpAddinRegistry.GetValue("Manifest").ToString();
