@@ -3,7 +3,7 @@ using System.Windows.Controls;
 namespace DataUp.Excel.Addin
 {
     /// <summary>
-    /// Interaction logic for postloadpage.xaml
+    /// Interaction logic for PostLoadPage.xaml
     /// </summary>
     public partial class PostLoadPage : UserControl
     {
