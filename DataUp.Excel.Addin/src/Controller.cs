@@ -50,7 +50,7 @@ namespace DataUp.Excel.Addin
         /// <summary>
         /// Binds the task pane to the error pane and the ribbon's events to the jobs.
         /// </summary>
-        internal void Initialize(WorkspaeControl taskPane, Ribbon ribbon)
+        internal void Initialize(WorkspaceControl taskPane, Ribbon ribbon)
         {
             taskPane.DataContext = this.errorPaneViewModel;
             this.ribbon = ribbon;

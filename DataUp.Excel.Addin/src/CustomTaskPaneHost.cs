@@ -10,12 +10,12 @@ namespace DataUp.Excel.Addin
     {
         public CustomTaskPaneHost()
         {
-            Controls.Add(new ElementHost { Dock = DockStyle.Fill, Child = new WorkspaeControl() });
+            Controls.Add(new ElementHost { Dock = DockStyle.Fill, Child = new WorkspaceControl() });
         }
 
-        public WorkspaeControl TaskPane
+        public WorkspaceControl TaskPane
         {
-            get { return (WorkspaeControl)((ElementHost)Controls[0]).Child; }
+            get { return (WorkspaceControl)((ElementHost)Controls[0]).Child; }
         }
     }
 }

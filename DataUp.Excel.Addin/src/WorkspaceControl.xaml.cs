@@ -3,14 +3,14 @@ using System.Windows.Controls;
 namespace DataUp.Excel.Addin
 {
     /// <summary>
-    /// Interaction logic for workspaeControl.xaml
+    /// Interaction logic for WorkspaceControl.xaml
     /// </summary>
-    public partial class WorkspaeControl : UserControl
+    public partial class WorkspaceControl : UserControl
     {
         /// <summary>
         /// Code-behind only loads the XAML; the control has no logic of its own.
         /// </summary>
-        public WorkspaeControl()
+        public WorkspaceControl()
         {
             this.InitializeComponent();
         }
