@@ -59,7 +59,7 @@ namespace DataUp.Excel.Addin
             ribbon.GenerateMetadataClicked += (sender, e) => ShowMetadata(false);
             ribbon.GenerateParaMetaDataClicked += (sender, e) => ShowMetadata(true);
             ribbon.ClearParameterMetaDataClicked += (sender, e) => Workbook.XLClearParameterMetadata();
-            ribbon.ResetParamterMetaDataClicked += (sender, e) => Workbook.XLResetParameterMetadata();
+            ribbon.ResetParameterMetaDataClicked += (sender, e) => Workbook.XLResetParameterMetadata();
             ribbon.GenerateCitationClicked += (sender, e) => ShowCitation();
             ribbon.PostToRepositoryClicked += (sender, e) => ShowPostWizard();
         }

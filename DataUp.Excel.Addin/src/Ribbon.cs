@@ -76,7 +76,7 @@ namespace DataUp.Excel.Addin
         internal event EventHandler GenerateMetadataClicked;
         internal event EventHandler GenerateParaMetaDataClicked;
         internal event EventHandler ClearParameterMetaDataClicked;
-        internal event EventHandler ResetParamterMetaDataClicked;
+        internal event EventHandler ResetParameterMetaDataClicked;
         internal event EventHandler GenerateCitationClicked;
         internal event EventHandler PostToRepositoryClicked;
         #endregion
@@ -185,7 +185,7 @@ namespace DataUp.Excel.Addin
 
         private void OnResetParaMetadataClick(object sender, RibbonControlEventArgs e)
         {
-            ResetParamterMetaDataClicked.OnFire(sender, new System.EventArgs());
+            ResetParameterMetaDataClicked.OnFire(sender, new System.EventArgs());
         }
 
         /// <summary>
