@@ -76,7 +76,7 @@ namespace DataUp.Tests
             Assert.Equal(4, summary.MandatoryErrorCount);
             Assert.Equal(new[] { "Data", "Clean", "Empty" }, pane.SheetDetails.Skip(1).Cast<SheetViewModel>().Select(s => s.SheetName));
             Assert.Equal(11, PaneSheet("Data").Errors.Count);
-            Assert.True(pane.DisableRemoveAll);
+            Assert.True(pane.EnableRemoveAll);
         }
 
         [Fact]

@@ -55,7 +55,7 @@ namespace DataUp.Tests
                 new ErrorDetail { ControlName = "Comments", SheetName = "Gone", ErrorAddress = "$A$1", IsRemovable = true }
             }, new[] { "Data", "Clean" });
 
-            Assert.True(pane.DisableRemoveAll);
+            Assert.True(pane.EnableRemoveAll);
             var sheets = pane.SheetDetails.Cast<SheetViewModel>().ToList();
             Assert.Equal(new[] { "Data", "Clean" }, sheets.Select(s => s.SheetName));
             Assert.Equal(0, sheets[1].TotalErrorCount);
@@ -65,7 +65,7 @@ namespace DataUp.Tests
             Assert.Equal("A2,C3", errors[1].DisplayErrorAddress);
 
             pane.Update(new ErrorDetail[0], new[] { "Data" });
-            Assert.False(pane.DisableRemoveAll);
+            Assert.False(pane.EnableRemoveAll);
             Assert.Single(pane.SheetDetails);
         }
 

@@ -8,7 +8,7 @@ namespace DataUp.Excel.Addin
     /// </summary>
     public class ErrorPaneViewModel : ViewModelBase
     {
-        bool disableRemoveAll;
+        bool enableRemoveAll;
 
         public ErrorPaneViewModel()
         {
@@ -19,13 +19,13 @@ namespace DataUp.Excel.Addin
         /// <summary>
         /// True while there are errors; the remove-all button's IsEnabled binds to it.
         /// </summary>
-        public bool DisableRemoveAll
+        public bool EnableRemoveAll
         {
-            get { return disableRemoveAll; }
+            get { return enableRemoveAll; }
             set
             {
-                disableRemoveAll = value;
-                OnNotifyPropertyChanged("DisableRemoveAll");
+                enableRemoveAll = value;
+                OnNotifyPropertyChanged("EnableRemoveAll");
             }
         }
 

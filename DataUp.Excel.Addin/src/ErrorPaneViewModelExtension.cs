@@ -18,9 +18,8 @@ namespace DataUp.Excel.Addin
             if (errorPaneViewModel != null && errors != null)
             {
                 List<ErrorDetailViewModel> errorsViewModels = new List<ErrorDetailViewModel>();
-                // DisableRemoveAll is set to true whenever there is at least one error, despite
-                // its name.
-                errorPaneViewModel.DisableRemoveAll = (errors.Count() > 0);
+                // Remove-all is enabled whenever there is at least one error.
+                errorPaneViewModel.EnableRemoveAll = (errors.Count() > 0);
                 // Groups by control name and sheet name; tuple equality here is case-sensitive,
                 // while the match below ignores case.
                 var data = errors.Select(err => Tuple.Create(err.ControlName, err.SheetName)).Distinct();
