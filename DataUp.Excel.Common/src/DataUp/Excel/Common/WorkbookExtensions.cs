@@ -48,8 +48,8 @@ namespace DataUp.Excel.Common
                         // With the absolute flags left missing, Excel returns an absolute A1
                         // address such as $B$4, so the comparison below only matches callers that
                         // pass that same form; "B4" would not match.
-                        var s = range != null ? range[missing, missing, XlReferenceStyle.xlA1, missing, missing] : null;
-                        if (cmt != null && range != null && s == commentAddress)
+                        var address = range != null ? range[missing, missing, XlReferenceStyle.xlA1, missing, missing] : null;
+                        if (cmt != null && range != null && address == commentAddress)
                         {
                             // The sheet is brought to the front before the comment is made visible
                             // so the user sees it; Visible is left true afterwards.
@@ -286,12 +286,12 @@ namespace DataUp.Excel.Common
                     int.TryParse(errorAddress, out index);
                     // Called with missing, ChartObjects returns the collection of all embedded
                     // charts on the sheet rather than a single chart.
-                    var shapes = (ChartObjects)(sheet.ChartObjects(missing));
+                    var chartObjects = (ChartObjects)sheet.ChartObjects(missing);
                     // Charts are found by position, not by name, and a position past the last
                     // chart is rejected here.
-                    if (shapes.Count > 0 && index <= shapes.Count)
+                    if (chartObjects.Count > 0 && index <= chartObjects.Count)
                     {
-                        var chartObj = (ChartObject)(shapes.Item(index));
+                        var chartObj = (ChartObject)chartObjects.Item(index);
                         if (chartObj != null)
                         {
                             sheet.ActivateSheet(workbook);
@@ -316,10 +316,8 @@ namespace DataUp.Excel.Common
         public static bool XLSelectTables(this _Workbook workbook, String tableName, String sheetName)
         {
             var toReturn = false;
-            foreach (var wsheet in workbook.Worksheets)
+            foreach (Worksheet sheet in workbook.Worksheets)
             {
-                // Each item is cast to Worksheet so its ListObjects, Excel's tables, can be read.
-                var sheet = (Microsoft.Office.Interop.Excel.Worksheet)wsheet;
                 if (sheet != null && sheet.Name == sheetName)
                 {
                     // Tables are matched by their exact Name; the table's Range covers the whole
@@ -374,8 +372,8 @@ namespace DataUp.Excel.Common
                     {
                         var cmt = sheet.Comments[i];
                         var range = sheet.Comments[i].Parent as Range;
-                        var s = range != null ? range[missing, missing, XlReferenceStyle.xlA1, missing, missing] : null;
-                        if (cmt != null && range != null && s == commentAddress)
+                        var address = range != null ? range[missing, missing, XlReferenceStyle.xlA1, missing, missing] : null;
+                        if (cmt != null && range != null && address == commentAddress)
                         {
                             // Deleting changes the collection's count and indexes, so the loop
                             // breaks right after the delete.
@@ -434,9 +432,8 @@ namespace DataUp.Excel.Common
         public static bool XLRemoveChart(this _Workbook workbook, String errorAddress, String sheetName)
         {
             var toReturn = false;
-            foreach (var varSheet in workbook.Worksheets)
+            foreach (Worksheet sheet in workbook.Worksheets)
             {
-                var sheet = (Worksheet)varSheet;
                 if (sheet != null && sheet.Name == sheetName)
                 {
                     var index = 0;
@@ -470,9 +467,8 @@ namespace DataUp.Excel.Common
         public static bool XLRemoveTable(this _Workbook workbook, String tableName, String sheetName)
         {
             var toReturn = false;
-            foreach (var wsheet in workbook.Worksheets)
+            foreach (Worksheet sheet in workbook.Worksheets)
             {
-                var sheet = (Microsoft.Office.Interop.Excel.Worksheet)wsheet;
                 if (sheet != null && sheet.Name == sheetName)
                 {
                     foreach (ListObject listObject in sheet.ListObjects)
@@ -547,9 +543,8 @@ namespace DataUp.Excel.Common
             _Worksheet toReturn = null;
             if (workbook != null)
             {
-                foreach (var varSheet in workbook.Worksheets)
+                foreach (Worksheet sheet in workbook.Worksheets)
                 {
-                    var sheet = (Worksheet)varSheet;
                     if (sheet != null && sheet.Name == sheetName)
                     {
                         toReturn = sheet;
@@ -564,9 +559,8 @@ namespace DataUp.Excel.Common
         #region Comments
         public static void XLRemoveComments(this _Workbook workbook)
         {
-            foreach (var sheet in workbook.Worksheets)
+            foreach (Worksheet worksheet in workbook.Worksheets)
             {
-                var worksheet = (Worksheet)sheet;
                 // IsValid skips sheets with no non-empty cells and the sheet named Metadata, so
                 // the add-in's metadata is never cleaned; every other sheet goes to the
                 // worksheet-level XLRemoveComments.
@@ -585,9 +579,8 @@ namespace DataUp.Excel.Common
         /// </summary>
         public static void XLRemoveColourCells(this _Workbook workbook)
         {
-            foreach (var sheet in workbook.Worksheets)
+            foreach (Worksheet worksheet in workbook.Worksheets)
             {
-                var worksheet = (Worksheet)sheet;
                 if (workbook.IsValid(worksheet))
                 {
                     worksheet.XLRemoveColourCells();
@@ -602,9 +595,8 @@ namespace DataUp.Excel.Common
         /// </summary>
         public static void XLRemoveMergedCells(this _Workbook workbook)
         {
-            foreach (var sheet in workbook.Worksheets)
+            foreach (_Worksheet worksheet in workbook.Worksheets)
             {
-                var worksheet = (_Worksheet)sheet;
                 if (workbook.IsValid(worksheet))
                 {
                     worksheet.XLRemoveMergedCells();
@@ -619,9 +611,8 @@ namespace DataUp.Excel.Common
         /// </summary>
         public static void XLRemoveCharts(this _Workbook workbook)
         {
-            foreach (var sheet in workbook.Worksheets)
+            foreach (Worksheet worksheet in workbook.Worksheets)
             {
-                var worksheet = (Worksheet)sheet;
                 if (workbook.IsValid(worksheet))
                 {
                     worksheet.XLRemoveCharts();
@@ -636,9 +627,8 @@ namespace DataUp.Excel.Common
         /// </summary>
         public static void XLRemoveTables(this _Workbook workbook)
         {
-            foreach (var sheet in workbook.Worksheets)
+            foreach (Worksheet worksheet in workbook.Worksheets)
             {
-                var worksheet = (Worksheet)sheet;
                 if (workbook.IsValid(worksheet))
                 {
                     worksheet.XLRemoveTables();
@@ -650,9 +640,8 @@ namespace DataUp.Excel.Common
         #region Shapes
         public static void XLRemoveShapes(this _Workbook workbook)
         {
-            foreach (var sheet in workbook.Worksheets)
+            foreach (_Worksheet worksheet in workbook.Worksheets)
             {
-                var worksheet = (_Worksheet)sheet;
                 // Unlike the other whole-workbook removals, this passes every sheet on without the
                 // IsValid check, so empty sheets and the Metadata sheet are included.
                 worksheet.XLRemoveShapes();
@@ -663,9 +652,8 @@ namespace DataUp.Excel.Common
         #region Custom Functions
         public static void XLRemoveComments(this _Workbook workbook, String sheetName)
         {
-            foreach (var sh in workbook.Worksheets)
+            foreach (Worksheet sheet in workbook.Worksheets)
             {
-                var sheet = (Microsoft.Office.Interop.Excel.Worksheet)sh;
                 // string.Compare with ignoreCase set to true makes the name match
                 // case-insensitive, so "data" finds a sheet named Data.
                 if (sheet != null && string.Compare(sheet.Name, sheetName, true) == 0)
@@ -686,9 +674,8 @@ namespace DataUp.Excel.Common
         /// </summary>
         public static void XLRemoveColourCells(this _Workbook workbook, String sheetName)
         {
-            foreach (var sh in workbook.Worksheets)
+            foreach (Worksheet sheet in workbook.Worksheets)
             {
-                var sheet = (Microsoft.Office.Interop.Excel.Worksheet)sh;
                 if (sheet != null && string.Compare(sheet.Name, sheetName, true) == 0)
                 {
                     if (!workbook.IsValid(sheet))
@@ -705,9 +692,8 @@ namespace DataUp.Excel.Common
         /// </summary>
         public static void XLRemoveMergedCells(this _Workbook workbook, String sheetName)
         {
-            foreach (var sh in workbook.Worksheets)
+            foreach (_Worksheet sheet in workbook.Worksheets)
             {
-                var sheet = (_Worksheet)sh;
                 if (sheet != null && string.Compare(sheet.Name, sheetName, true) == 0)
                 {
                     if (!workbook.IsValid(sheet))
@@ -723,9 +709,8 @@ namespace DataUp.Excel.Common
         /// </summary>
         public static void XLRemoveCharts(this _Workbook workbook, String sheetName)
         {
-            foreach (var sh in workbook.Worksheets)
+            foreach (Worksheet sheet in workbook.Worksheets)
             {
-                var sheet = (Microsoft.Office.Interop.Excel.Worksheet)sh;
                 if (sheet != null && string.Compare(sheet.Name, sheetName, true) == 0)
                 {
                     if (!workbook.IsValid(sheet))
@@ -741,9 +726,8 @@ namespace DataUp.Excel.Common
         /// </summary>
         public static void XLRemoveTables(this _Workbook workbook, String sheetName)
         {
-            foreach (var sh in workbook.Worksheets)
+            foreach (Worksheet sheet in workbook.Worksheets)
             {
-                var sheet = (Microsoft.Office.Interop.Excel.Worksheet)sh;
                 if (sheet != null && string.Compare(sheet.Name, sheetName, true) == 0)
                 {
                     if (!workbook.IsValid(sheet))
@@ -756,9 +740,8 @@ namespace DataUp.Excel.Common
 
         public static void XLRemoveShapes(this _Workbook workbook, String sheetName)
         {
-            foreach (var sh in workbook.Worksheets)
+            foreach (_Worksheet sheet in workbook.Worksheets)
             {
-                var sheet = (_Worksheet)sh;
                 if (sheet != null && string.Compare(sheet.Name, sheetName, true) == 0)
                 {
                     // The matching sheet is passed on without the IsValid check, so shapes are
@@ -776,9 +759,8 @@ namespace DataUp.Excel.Common
             _Worksheet toReturn = null;
             if (workbook != null)
             {
-                foreach (var sh in workbook.Worksheets)
+                foreach (Worksheet sheet in workbook.Worksheets)
                 {
-                    var sheet = (Worksheet)sh;
                     // The name is matched case-insensitively, so a sheet named METADATA or
                     // metadata also counts; null is returned when no such sheet exists.
                     if (sheet != null && string.Compare(sheet.Name, "Metadata", true) == 0)
@@ -822,9 +804,8 @@ namespace DataUp.Excel.Common
             if (workbook != null)
             {
                 // Worksheets is 1-based, so Count is the index of the last sheet, e.g. 4 with four
-                // sheets; the object cast matches the indexer, which takes either an index or a
-                // name.
-                toReturn = workbook.Worksheets[(object)workbook.Worksheets.Count];
+                // sheets; the indexer takes either an index or a name.
+                toReturn = workbook.Worksheets[workbook.Worksheets.Count];
             }
             return toReturn;
         }
@@ -834,7 +815,7 @@ namespace DataUp.Excel.Common
             Dictionary<string, string> toReturn = new Dictionary<string, string>();
             // BuiltinDocumentProperties comes back as a late-bound object and is cast to Office's
             // DocumentProperties so it can be walked by 1-based index.
-            var props = (Microsoft.Office.Core.DocumentProperties)(workbook.BuiltinDocumentProperties);
+            var props = (Microsoft.Office.Core.DocumentProperties)workbook.BuiltinDocumentProperties;
             for (int i = 1; i <= props.Count; i++)
             {
                 var prop = props[i];
@@ -846,7 +827,7 @@ namespace DataUp.Excel.Common
                     // A null value is stored as an empty string, so every kept key maps to text.
                     toReturn.Add(prop.Name, prop.Value != null ? prop.Value.ToString() : string.Empty);
                 }
-                catch (Exception ex) { }
+                catch (Exception) { }
             }
             return toReturn;
         }
@@ -892,9 +873,8 @@ namespace DataUp.Excel.Common
         public static IDictionary<int, string> GetSheetNames(this _Workbook workbook)
         {
             var toReturn = new Dictionary<int, string>();
-            foreach (var wsheet in workbook.Worksheets)
+            foreach (_Worksheet sheet in workbook.Worksheets)
             {
-                var sheet = (_Worksheet)wsheet;
                 if (sheet != null && string.Compare(sheet.Name, "Metadata", true) != 0)
                 {
                     // Keys are each sheet's Index, its 1-based tab position, so with Metadata
