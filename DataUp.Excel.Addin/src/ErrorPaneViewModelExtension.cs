@@ -22,29 +22,29 @@ namespace DataUp.Excel.Addin
                 errorPaneViewModel.EnableRemoveAll = (errors.Count() > 0);
                 // Groups by control name and sheet name; tuple equality here is case-sensitive,
                 // while the match below ignores case.
-                var data = errors.Select(err => Tuple.Create(err.ControlName, err.SheetName)).Distinct();
-                foreach (var item in data)
+                var groups = errors.Select(err => Tuple.Create(err.ControlName, err.SheetName)).Distinct();
+                foreach (var item in groups)
                 {
                     var controlName = item.Item1;
                     var sheetName = item.Item2;
                     // With sheet names differing only in case, two groups can gather the same
                     // errors and produce duplicate entries.
-                    var error = errors.Where(err => err.ControlName == controlName && string.Compare(err.SheetName, sheetName, true) == 0);
-                    string addresses = string.Join(",", (error.Select(err => err.ErrorAddress).ToList<string>()));
+                    var groupErrors = errors.Where(err => err.ControlName == controlName && string.Compare(err.SheetName, sheetName, true) == 0);
+                    string addresses = string.Join(",", groupErrors.Select(err => err.ErrorAddress));
                     // Never null here, since each group comes from at least one error.
-                    var err1 = error.FirstOrDefault();
+                    var firstError = groupErrors.FirstOrDefault();
                     errorsViewModels.Add(new ErrorDetailViewModel()
                     {
                         
-                        Error = err1.Error,
-                        Category = err1.Category,
-                        Title = err1.ControlName.Replace("$",""),
-                        Description = err1.Description,
-                        Recommendation = err1.Recommendation,
+                        Error = firstError.Error,
+                        Category = firstError.Category,
+                        Title = firstError.ControlName.Replace("$",""),
+                        Description = firstError.Description,
+                        Recommendation = firstError.Recommendation,
                         ErrorAddress = addresses,
                         DisplayErrorAddress = addresses.Replace("$",""),
-                        SheetName = err1.SheetName,
-                        IsRemovable = err1.IsRemovable
+                        SheetName = firstError.SheetName,
+                        IsRemovable = firstError.IsRemovable
                     });
                 }                
                 List<SheetViewModel> sheetErrors = new List<SheetViewModel>();
@@ -59,7 +59,7 @@ namespace DataUp.Excel.Addin
                         SheetName = item,
                         TotalErrorCount = errorsInASheet.Count()
                     };
-                    foreach (var error in errorsInASheet.ToList())
+                    foreach (var error in errorsInASheet)
                     {
                         sheet.Errors.Add(error);
                     }
