@@ -64,14 +64,14 @@ namespace Stubs.Repository
                 var path = request.Url.AbsolutePath.TrimEnd('/');
                 if (request.HttpMethod == "GET" && path == "/agreement")
                 {
-                    Answer(context, 200, Agreement);
+                    Answer(context, HttpStatusCode.OK, Agreement);
                 }
                 else if (request.HttpMethod == "POST" && path == "/post")
                 {
                     if (request.Headers["Authorization"] != expectedAuthorization)
                     {
                         context.Response.AddHeader("WWW-Authenticate", "Basic realm=\"repository\"");
-                        Answer(context, 401, "Wrong user name or password.");
+                        Answer(context, HttpStatusCode.Unauthorized, "Wrong user name or password.");
                         continue;
                     }
                     var number = Interlocked.Increment(ref posts);
@@ -79,19 +79,19 @@ namespace Stubs.Repository
                     {
                         File.WriteAllText(Path.Combine(Folder, number + ".xml"), body.ReadToEnd());
                     }
-                    Answer(context, 200, "ark:/99999/local" + number);
+                    Answer(context, HttpStatusCode.OK, "ark:/99999/local" + number);
                 }
                 else
                 {
-                    Answer(context, 404, "Not found.");
+                    Answer(context, HttpStatusCode.NotFound, "Not found.");
                 }
             }
         }
 
-        static void Answer(HttpListenerContext context, int status, string text)
+        static void Answer(HttpListenerContext context, HttpStatusCode status, string text)
         {
             var bytes = Encoding.UTF8.GetBytes(text);
-            context.Response.StatusCode = status;
+            context.Response.StatusCode = (int)status;
             context.Response.ContentType = "text/plain; charset=utf-8";
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();

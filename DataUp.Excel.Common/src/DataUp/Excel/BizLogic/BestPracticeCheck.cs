@@ -86,7 +86,7 @@ namespace DataUp.Excel.BizLogic
                     {
                         add(MergedCells, ErrorType.Data, ErrorCategory.Mandatory, true, Address(cell), "The cell is merged.", "Unmerge the cells.");
                     }
-                    if (!IsColour(cell.Interior.Color, -4142, 16777215) || !IsColour(cell.Font.Color, 0))
+                    if (!IsColour(cell.Interior.Color, (int)XlColorIndex.xlColorIndexNone, 16777215) || !IsColour(cell.Font.Color, 0))
                     {
                         add(ColourCodedCells, ErrorType.Data, ErrorCategory.Suggestion, true, Address(cell), "The cell is colour coded.", "Put the meaning of the colour into a column of its own.");
                     }
