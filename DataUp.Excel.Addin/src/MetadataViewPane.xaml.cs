@@ -9,9 +9,6 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace DataUp.Excel.Addin
 {
-    using System.Windows;
-    using System.Windows.Input;
-
     [SuppressMessage("Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable", Justification = "This MetadataViewPane window is opened inside Excel environment. It gets gets disposed when Excel closes.")]
     public partial class MetadataViewPane : Window
     {

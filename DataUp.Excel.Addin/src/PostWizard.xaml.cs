@@ -8,9 +8,6 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace DataUp.Excel.Addin
 {
-    using System.Windows;
-    using System.Windows.Input;
-
     [SuppressMessage("Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable", Justification = "This PostWizard window is opened inside Excel environment. It gets gets disposed when Excel closes.")]
     public partial class PostWizard : Window
     {
