@@ -43,7 +43,7 @@ namespace DataUp.Excel.Addin
         } 
         #endregion
 
-        #region Constuctors
+        #region Constructors
         /// <summary>
         /// Initializes new instance of <see cref="RepositoryDetailListViewModel"/> 
         /// </summary>
