@@ -10,7 +10,7 @@ using Xunit;
 namespace DataUp.Tests
 {
     /// <summary>
-    /// The best-practice check and the task pane's jobs, through the Controller as the ribbon
+    /// The best-practice check and the task pane's commands, through the Controller as the ribbon
     /// and the task pane call it.
     /// </summary>
     public class ControllerTests

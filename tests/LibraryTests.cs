@@ -13,7 +13,7 @@ using Xunit;
 namespace DataUp.Tests
 {
     /// <summary>
-    /// The common library's jobs, called as the add-in calls them, on the Excel stand-in.
+    /// The common library's methods, called as the add-in calls them, on the Excel stand-in.
     /// </summary>
     public class LibraryTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace DataUp.Tests
 {
     /// <summary>
-    /// The add-in's start and the first commit's own view-model logic.
+    /// The add-in's start and the view models' own logic.
     /// </summary>
     public class ViewModelTests
     {

@@ -10,8 +10,8 @@ using Microsoft.Office.Interop.Excel;
 namespace DataUp.Excel.Addin
 {
     /// <summary>
-    /// Carries out the ribbon's and the task pane's jobs on the active workbook. The windows are
-    /// only touched in the Show methods; the work behind them is in plain methods.
+    /// Carries out the ribbon's and the task pane's commands on the active workbook. The windows
+    /// are only touched in the Show methods; the work behind them is in plain methods.
     /// </summary>
     public class Controller
     {
@@ -48,7 +48,7 @@ namespace DataUp.Excel.Addin
         #endregion
 
         /// <summary>
-        /// Binds the task pane to the error pane and the ribbon's events to the jobs.
+        /// Binds the task pane to the error pane and the ribbon's events to their commands.
         /// </summary>
         internal void Initialize(WorkspaceControl taskPane, Ribbon ribbon)
         {

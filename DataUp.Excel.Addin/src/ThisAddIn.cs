@@ -18,7 +18,7 @@ namespace DataUp.Excel.Addin
         }
 
         /// <summary>
-        /// The Excel application the jobs act on; set when the ribbon loads.
+        /// The Excel application the add-in acts on; set when the ribbon loads.
         /// </summary>
         public static Microsoft.Office.Interop.Excel.Application ExcelApplication { get; set; }
 
